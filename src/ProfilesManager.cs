@@ -1,0 +1,5 @@
+public class ProfilesManager {
+
+	// -1 while no profile is chosen.
+	public static int currentSelectedIndex = -1;
+}
