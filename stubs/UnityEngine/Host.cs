@@ -13,6 +13,7 @@ namespace UnityEngine {
 			public MonoBehaviour owner;
 			public IEnumerator body;
 			public float resumeAt;
+			public int steppedIn;
 			public bool endOfFrame;
 		}
 
@@ -25,6 +26,7 @@ namespace UnityEngine {
 		internal static bool quitCancelled;
 		private static bool building;
 		private static float now;
+		private static int frameCount;
 
 		// Starts afresh: no scenes, no objects, and the data folder behind persistentDataPath.
 		public static void Reset(string dataPath){
@@ -67,6 +69,7 @@ namespace UnityEngine {
 			Time.deltaTime = frameTime;
 			Time.timeSinceLevelLoad += frameTime;
 			now += frameTime;
+			frameCount++;
 			foreach(MonoBehaviour b in Running()){
 				if(!b.started){
 					b.started = true;
@@ -79,7 +82,7 @@ namespace UnityEngine {
 				}
 			}
 			foreach(Routine r in routines.ToArray()){
-				if(!r.endOfFrame && r.resumeAt <= now){
+				if(!r.endOfFrame && r.resumeAt <= now && r.steppedIn < frameCount){
 					Step(r);
 				}
 			}
@@ -126,6 +129,7 @@ namespace UnityEngine {
 				return;
 			}
 			r.endOfFrame = false;
+			r.steppedIn = frameCount;
 			if(!r.body.MoveNext()){
 				routines.Remove(r);
 				return;
