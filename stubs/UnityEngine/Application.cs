@@ -4,7 +4,7 @@ namespace UnityEngine {
 
 	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
-	public enum CursorMode { Auto, ForceSoftware }
+	public enum CursorMode { Auto }
 
 	public static class Application {
 		public static int loadedLevel { get; internal set; }

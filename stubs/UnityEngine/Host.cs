@@ -18,7 +18,7 @@ namespace UnityEngine {
 		}
 
 		public static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
-		public static float frameTime = 0.1f;
+		public const float frameTime = 0.1f;
 		public static bool quitted;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		private static readonly List<Routine> routines = new List<Routine>();
