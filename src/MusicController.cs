@@ -33,16 +33,17 @@ public class MusicController : MonoBehaviour {
 	
 	void Update () {
 	
-		// The setting is divided by 5, so a setting of 5 gives full volume (1.0).
-		audio.volume = SettingsManager.musicVolume / 5f;
+		// The setting is already 0..1, so a setting of 1 gives full volume.
+		audio.volume = SettingsManager.musicVolume;
 	
 	}
 	
 	void OnApplicationFocus(bool focusStatus) {
 		
 		if(focusStatus){
+			// Only a focus loss before it mutes the music and stores the volume to restore.
+			if(audio.mute) AudioListener.volume = prevSoundsVolume;
 			audio.mute = false;
-			AudioListener.volume = prevSoundsVolume;
 		}else{
 			audio.mute = true;
 			prevSoundsVolume = AudioListener.volume;

@@ -99,8 +99,10 @@ public class PlantGrowController : MonoBehaviour {
 	
 	public void PickUpPlant(){
 		
-		// Regrowth counts from the harvest time, and planted stays 1.
+		// Regrowth counts from the harvest time, and a picked mushroom, never planted, counts as
+		// planted from now on so that it regrows.
 		startGrowTime = TimeManager.instance.time;
+		planted = 1;
 		plant.SetActive(startState);
 		ripePlant = 0;
 		

@@ -124,6 +124,8 @@ public class LocationTests : GameTest {
 	public void FocusLossShowsThePortraitAndSilencesAndReturnRestores(){
 		Play(PWGlobal.LocationType.FARM);
 		AudioListener.volume = 0.5f;
+		Host.Send("OnApplicationFocus", true);
+		Assert.Equal(0.5f, AudioListener.volume);
 		Host.Send("OnApplicationFocus", false);
 		Assert.True(PonyLookManager.instance.portrait.activeSelf);
 		Assert.True(Host.Find("Music").GetComponent<AudioSource>().mute);

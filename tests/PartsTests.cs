@@ -73,6 +73,10 @@ public class PartsTests : GameTest {
 		PlantGrowController plant = Find<PlantGrowController>("Carrot bed");
 		Assert.Equal(1, plant.ripePlant);
 		Assert.Equal(5, plant.GetAmount());
+		plant.PickUpPlant();
+		TimeManager.instance.time = TimeManager.instance.time.AddDays(2);
+		Host.Frame();
+		Assert.Equal(1, plant.ripePlant);
 		plant.plantType = PWGlobal.PlantType.PEA;
 		Assert.Equal(7, plant.GetAmount());
 	}

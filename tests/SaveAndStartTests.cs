@@ -107,10 +107,10 @@ public class SaveAndStartTests : GameTest {
 	public void MusicKeepsOneInstanceAcrossScenesWithTheSettingsVolume(){
 		Load("(00)Logo Play Shop");
 		GameObject music = Host.Find("Music");
-		SettingsManager.musicVolume = 2.5f;
+		SettingsManager.musicVolume = 0.8f;
 		Load(Scene(PWGlobal.LocationType.FARM));
 		Host.Frame();
-		Assert.Equal(0.5f, music.GetComponent<AudioSource>().volume);
+		Assert.Equal(0.8f, music.GetComponent<AudioSource>().volume);
 		Assert.True(music.GetComponent<AudioSource>().ignoreListenerVolume);
 		Object.Destroy(music);
 		Assert.Null(Host.Find("Music"));
