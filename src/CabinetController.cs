@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class CabinetController : MonoBehaviour {
 
-    public CabinetController() {
-    }
-
     void Start() {
     }
 
