@@ -30,7 +30,7 @@ public class PWGlobal {
 
 	public enum PlantType {PUMPKIN, CARROT, CABBAGE, TOMATO, PEA, APPLE, PEAR, PEACH, MUSHROOM, KAISER}
 
-	// UniversityCourseController switches on the codes 4 to 7.
+	// Scenes store a course's requirements by these numbers.
 	public enum StatType {HUNGER, ENERGY, LOOK, BEAUTY = 4, CONDITION = 5, KNOWLEDGE = 6, SOCIABILITY = 7}
 
 	public enum IllnessType {TOOTH_ACHE, STOMACH_ACHE, HEADACHE, HAIR_LOSS, ALLERGY, CUT}

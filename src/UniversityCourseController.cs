@@ -90,28 +90,28 @@ public class UniversityCourseController : MonoBehaviour {
 	
 	private bool CompareState(int i){
 		
-		// Codes 4 to 7 check beauty, condition, knowledge and sociability; any other code fails
-		// the requirement.
-		switch((int)requirements[i].requirement){
-			case 6:
+		// Only beauty, condition, knowledge and sociability are checked; any other stat fails the
+		// requirement.
+		switch(requirements[i].requirement){
+			case PWGlobal.StatType.KNOWLEDGE:
 				if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].knowledge >= requirements[i].value){
 					return true;
 				}else{
 					return false;
 				}
-			case 4:
+			case PWGlobal.StatType.BEAUTY:
 				if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].beauty >= requirements[i].value){
 					return true;
 				}else{
 					return false;
 				}
-			case 5:
+			case PWGlobal.StatType.CONDITION:
 				if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].condition >= requirements[i].value){
 					return true;
 				}else{
 					return false;
 				}
-			case 7:
+			case PWGlobal.StatType.SOCIABILITY:
 				if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].sociability >= requirements[i].value){
 					return true;
 				}else{
