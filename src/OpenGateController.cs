@@ -22,13 +22,13 @@ public class OpenGateController : MonoBehaviour {
 			
 			// LerpAngle moves each door a fraction of the remaining angle each frame, and a higher
 			// speed gives a larger fraction per second.
-			float x = Mathf.LerpAngle(doorLeft.localEulerAngles.y,-90f,Time.deltaTime * speed);
-			doorLeft.localEulerAngles = new Vector3(0,x,0);
+			float leftAngle = Mathf.LerpAngle(doorLeft.localEulerAngles.y,-90f,Time.deltaTime * speed);
+			doorLeft.localEulerAngles = new Vector3(0,leftAngle,0);
 			
-			float y = Mathf.LerpAngle(doorRight.localEulerAngles.y,90,Time.deltaTime * speed);
-			doorRight.localEulerAngles = new Vector3(0,y,0);
+			float rightAngle = Mathf.LerpAngle(doorRight.localEulerAngles.y,90,Time.deltaTime * speed);
+			doorRight.localEulerAngles = new Vector3(0,rightAngle,0);
 			
-			if(y >= 90){
+			if(rightAngle >= 90){
 				doorLeft.localEulerAngles = new Vector3(0,-90,0);
 				doorRight.localEulerAngles = new Vector3(0,90,0);
 				opening = false;
@@ -37,13 +37,13 @@ public class OpenGateController : MonoBehaviour {
 		
 		if(closing){
 			
-			float x = Mathf.LerpAngle(doorLeft.localEulerAngles.y,0,Time.deltaTime * speed);
-			doorLeft.localEulerAngles = new Vector3(0,x,0);
+			float leftAngle = Mathf.LerpAngle(doorLeft.localEulerAngles.y,0,Time.deltaTime * speed);
+			doorLeft.localEulerAngles = new Vector3(0,leftAngle,0);
 			
-			float y = Mathf.LerpAngle(doorRight.localEulerAngles.y,0,Time.deltaTime * speed);
-			doorRight.localEulerAngles = new Vector3(0,y,0);
+			float rightAngle = Mathf.LerpAngle(doorRight.localEulerAngles.y,0,Time.deltaTime * speed);
+			doorRight.localEulerAngles = new Vector3(0,rightAngle,0);
 			
-			if(y <= 0){
+			if(rightAngle <= 0){
 				doorLeft.localEulerAngles = new Vector3(0,0,0);
 				doorRight.localEulerAngles = new Vector3(0,0,0);
 				closing = false;
