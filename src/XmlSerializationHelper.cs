@@ -11,7 +11,6 @@ public class XmlSerializationHelper : MonoBehaviour {
 
 	public static string SerializeObject(object pObject, Type type){
 
-		string XmlizedString = null;
 		MemoryStream memoryStream = new MemoryStream();
 		XmlSerializer xs = new XmlSerializer(type);
 		
@@ -20,12 +19,8 @@ public class XmlSerializationHelper : MonoBehaviour {
 		xmlTextWriter.Formatting = Formatting.Indented;
 		
 		xs.Serialize(xmlTextWriter, pObject);
-		
-		memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
 	        
-		XmlizedString = UTF8ByteArrayToString(memoryStream.ToArray());
-        
-		return XmlizedString;
+		return UTF8ByteArrayToString(memoryStream.ToArray());
 		
 	}
 	
@@ -35,10 +30,8 @@ public class XmlSerializationHelper : MonoBehaviour {
 	    XmlSerializer xs = new XmlSerializer(type);
 	    
 	    MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
-	    
-		XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream,Encoding.UTF8);
 		
-		XmlTextReader xmlTextReader = new XmlTextReader(xmlTextWriter.BaseStream);
+		XmlTextReader xmlTextReader = new XmlTextReader(memoryStream);
 		// Without a resolver, external DTDs and entities are not fetched.
 		xmlTextReader.XmlResolver = null;
 		// Whitespace added by indented formatting is dropped on load.
@@ -99,16 +92,14 @@ public class XmlSerializationHelper : MonoBehaviour {
 	private static string UTF8ByteArrayToString(Byte[] characters) {
 	      
 	    UTF8Encoding encoding = new UTF8Encoding();
-	    String constructedString = encoding.GetString(characters);
-	    return (constructedString);
+	    return encoding.GetString(characters);
 	    
 	}
 
 	private static Byte[] StringToUTF8ByteArray(String pXmlString) {
 	    
 	    UTF8Encoding encoding = new UTF8Encoding();
-	    Byte[] byteArray = encoding.GetBytes(pXmlString);
-	    return byteArray;
+	    return encoding.GetBytes(pXmlString);
 	    
 	}
 }
